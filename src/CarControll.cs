@@ -446,12 +446,18 @@ public class CarControll : MonoBehaviour {
 	
 	void OnPauseGame()
 	{
-		
+		saveVelocity = rigidbody.velocity;
+		saveAngularVelocity = rigidbody.angularVelocity;
+		rigidbody.isKinematic = true;
+		bPause = true;
 	}
 	
 	void OnResumeGame()
 	{
-		
+		rigidbody.isKinematic = false;
+		rigidbody.velocity = saveVelocity;
+		rigidbody.angularVelocity = saveAngularVelocity;
+		bPause = false;
 	}
 	
 	public void StopTractor()
@@ -564,8 +570,10 @@ public class CarControll : MonoBehaviour {
 	}
 	
 	public void GoLeft() {
+		steerButtons = -1.0f;
 	}
 	
 	public void GoRight() {
+		steerButtons = 1.0f;
 	}
 }
