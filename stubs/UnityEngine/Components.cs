@@ -61,12 +61,11 @@ namespace UnityEngine
 		public Rect rect = new Rect(0, 0, 1, 1);
 		public float orthographicSize = 5;
 
-		// The newest camera whose object is tagged "MainCamera", looked for as GameObject.Find does.
+		// The first camera whose object is tagged "MainCamera".
 		public static Camera main {
 			get {
-				for (int i = GameObject.scene.Count - 1; i >= 0; i--)
-					if (GameObject.scene[i].tag == "MainCamera" && GameObject.scene[i].GetComponent<Camera>())
-						return GameObject.scene[i].GetComponent<Camera>();
+				foreach (GameObject go in GameObject.scene)
+					if (go.tag == "MainCamera" && go.GetComponent<Camera>()) return go.GetComponent<Camera>();
 				return null;
 			}
 		}
