@@ -20,10 +20,7 @@ namespace UnityEngine
 		{
 			obj.destroyed = true;
 			if (obj is Component c) c.gameObject.components.Remove(c);
-			if (obj is GameObject go) {
-				GameObject.scene.Remove(go);
-				foreach (Component part in go.components) part.destroyed = true;
-			}
+			if (obj is GameObject go) GameObject.scene.Remove(go);
 		}
 	}
 
