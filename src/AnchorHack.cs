@@ -50,7 +50,7 @@ public class AnchorHack : MonoBehaviour {
 			newPos = new Vector3( Screen.width/scale/2 - pixelOffsetX * xOffsetMultiplier ,  Screen.height /scale /2 - pixelOffsetY * yOffsetMultiplier, 0);
 			break;			
 		case AnchorPos.RIGHT:
-			newPos = new Vector3( Screen.width/scale/2 - pixelOffsetX * xOffsetMultiplier ,  0  - pixelOffsetY * yOffsetMultiplier, 0);
+			newPos = new Vector3( Screen.width/scale/2 - pixelOffsetX * xOffsetMultiplier ,  0  + pixelOffsetY * yOffsetMultiplier, 0);
 			break;	
 		case AnchorPos.BOTTOM_RIGHT:
 			newPos = new Vector3( Screen.width/scale/2  - pixelOffsetX * xOffsetMultiplier ,   -1*(Screen.height/scale)/2  + pixelOffsetY * yOffsetMultiplier, 0);

@@ -553,7 +553,7 @@ public class CarControll : MonoBehaviour {
 		// Gas is ignored once EngineRPM reaches the cut limit for the current direction.
 		if( TorqueDir < 0 )
 		{
-			if( EngineRPM < cutRpm )
+			if( EngineRPM < revcutRpm )
 			{
 				bGasPressed = true;
 				bBrakePressed = false;
@@ -561,7 +561,7 @@ public class CarControll : MonoBehaviour {
 		}
 		else
 		{
-			if( EngineRPM < revcutRpm )
+			if( EngineRPM < cutRpm )
 			{
 				bGasPressed = true;
 				bBrakePressed = false;

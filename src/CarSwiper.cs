@@ -7,6 +7,7 @@ public class CarSwiper : MonoBehaviour
 {
 	private float startTime;
 	private Vector2 startPos;
+	private float lastXPos;
 	private bool couldBeSwipe;
 	
 	public float comfortZone; // Size of the comfort zone - shouldnt be too small
@@ -54,6 +55,7 @@ public class CarSwiper : MonoBehaviour
 	{
 		couldBeSwipe = true;
 		startPos = currentPos;
+		lastXPos = currentPos.x;
 		startTime = Time.time;
 		if (targetObj != null)
 		{
@@ -83,15 +85,15 @@ public class CarSwiper : MonoBehaviour
 
 	void TouchUpdate(float currentXPos)
 	{
-		// Shift is measured from the last frame's x, as startPos.x is advanced below, so rotation
-		// follows per-frame movement.
-		var shift = currentXPos - startPos.x;
+		// Shift is measured from the last frame's x, kept apart from startPos, so rotation follows
+		// per-frame movement and TouchEnded still measures from where the touch began.
+		var shift = currentXPos - lastXPos;
 
 		if (couldBeSwipe)
 		{
 			Debug.Log("Swipe Update: " + shift);
 
-			if (couldBeSwipe)
+			if (targetObj != null)
 			{
 				targetObj.Rotate(0, -shift, 0, Space.Self);
 
@@ -99,10 +101,10 @@ public class CarSwiper : MonoBehaviour
 
 			// A single-frame move wider than comfortZone ends the swipe, stopping further
 			// rotation.
-			if (Mathf.Abs(currentXPos - startPos.x) > comfortZone)
+			if (Mathf.Abs(currentXPos - lastXPos) > comfortZone)
 				couldBeSwipe = false;
 
-			startPos.x = currentXPos;
+			lastXPos = currentXPos;
 		}
 	}
 }

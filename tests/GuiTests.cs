@@ -29,6 +29,10 @@ public class GuiTests
 		anchor.UpdatePosition();
 		Assert.Equal(new Vector3(-512 + 50, 25, -2), button.transform.localPosition);
 		Assert.Equal(new Vector3(50, 384 + 25, -2), anchor.screenPos);
+		// The right edge pulls x inward; y rises from the middle as on the left.
+		anchor.anchorPosition = AnchorHack.AnchorPos.RIGHT;
+		anchor.UpdatePosition();
+		Assert.Equal(new Vector3(512 - 50, 25, -2), button.transform.localPosition);
 	}
 
 	[Fact]
