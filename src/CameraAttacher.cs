@@ -48,7 +48,7 @@ public class CameraAttacher : MonoBehaviour {
 
 		Quaternion currentRotation = Quaternion.Euler(0, currentRotationAngle, 0);
 
-		newTarget = new Vector3(target.position.x, target.position.y, target.position.z);
+		newTarget = target.position;
 		// The look point is raised by one of two offsets, chosen by bEnableOffset.
 		if(bEnableOffset){
 			newTarget = newTarget + Offset_Futo;

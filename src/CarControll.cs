@@ -76,7 +76,7 @@ public class CarControll : MonoBehaviour {
 	public void CreateJoiner(float angle, GameObject utanfuto ) {
 		chJoint = gameObject.AddComponent<CharacterJoint>();
 		
-		chJoint.anchor = new Vector3(charJoinPos.x , charJoinPos.y, charJoinPos.z );
+		chJoint.anchor = charJoinPos;
 		chJoint.axis = new Vector3( 0.0F, 1.0F, 0.0F );
 		chJoint.swingAxis = new Vector3( 1.0F, 0.0F, 0.0F );
 		
@@ -116,7 +116,7 @@ public class CarControll : MonoBehaviour {
 		MessageReceiver = GameObject.Find("Player");
 		gMain = GameObject.Find("Player").GetComponent<GameMain>();
 		// With a kernel width of 0.5 s the factor is (1/60)/0.5, about 0.033 per call.
-		LowPassFilterFactor = AccelerometerUpdateInterval / (float)gMain.LowPassKernelWidthInSeconds;
+		LowPassFilterFactor = AccelerometerUpdateInterval / gMain.LowPassKernelWidthInSeconds;
 		// Seeding with the current tilt keeps steering from drifting in from zero on the first
 		// frames.
 		lowPassValue = Input.acceleration;
@@ -300,7 +300,7 @@ public class CarControll : MonoBehaviour {
 			
 			
 			// Tilt mode recomputes the factor from one minus the kernel width, unlike Start.
-			LowPassFilterFactor = AccelerometerUpdateInterval / (1.0f - (float)gMain.LowPassKernelWidthInSeconds);
+			LowPassFilterFactor = AccelerometerUpdateInterval / (1.0f - gMain.LowPassKernelWidthInSeconds);
 			
 			Vector3 v = LowPassFilterAccelerometer();
 			steerButtons = gMain.dDeviceOrientetion * v.x;
