@@ -77,8 +77,8 @@ public class CarControll : MonoBehaviour {
 		chJoint = gameObject.AddComponent<CharacterJoint>();
 		
 		chJoint.anchor = charJoinPos;
-		chJoint.axis = new Vector3( 0.0F, 1.0F, 0.0F );
-		chJoint.swingAxis = new Vector3( 1.0F, 0.0F, 0.0F );
+		chJoint.axis = Vector3.up;
+		chJoint.swingAxis = Vector3.right;
 		
 		SoftJointLimit sD1 = new SoftJointLimit();
 		sD1.limit = -70.0F + angle;
@@ -128,8 +128,8 @@ public class CarControll : MonoBehaviour {
 		CameramoveUp = false;
 		
 		rigidbody.isKinematic = false;
-		rigidbody.velocity = new Vector3(0,0,0);
-		rigidbody.angularVelocity = new Vector3(0,0,0);
+		rigidbody.velocity = Vector3.zero;
+		rigidbody.angularVelocity = Vector3.zero;
 		rigidbody.WakeUp();
 	}
 	
@@ -178,8 +178,8 @@ public class CarControll : MonoBehaviour {
 		// and releases the brake.
 		if((int)rigidbody.velocity.magnitude==0 && bBreak==true)
 		{
-			rigidbody.velocity = new Vector3(0,0,0);
-			rigidbody.angularVelocity = new Vector3(0,0,0);
+			rigidbody.velocity = Vector3.zero;
+			rigidbody.angularVelocity = Vector3.zero;
 			BackLeftWheel.motorTorque = 0.0f;
 			BackRightWheel.motorTorque = 0.0f;
 			bBreak=false;
@@ -466,8 +466,8 @@ public class CarControll : MonoBehaviour {
 		if( rigidbody.isKinematic == true )
 			rigidbody.isKinematic = false;
 		
-		rigidbody.velocity = new Vector3(0,0,0);
-		rigidbody.angularVelocity = new Vector3(0,0,0);
+		rigidbody.velocity = Vector3.zero;
+		rigidbody.angularVelocity = Vector3.zero;
 		
 		BackLeftWheel.motorTorque = 0.0f;
 		BackRightWheel.motorTorque = 0.0f;
@@ -505,8 +505,8 @@ public class CarControll : MonoBehaviour {
 		
 		rigidbody.isKinematic = false;
 		
-		rigidbody.velocity = new Vector3(0,0,0);
-		rigidbody.angularVelocity = new Vector3(0,0,0);
+		rigidbody.velocity = Vector3.zero;
+		rigidbody.angularVelocity = Vector3.zero;
 		
 		audio.Play();
 	}
