@@ -80,15 +80,15 @@ public class CarControll : MonoBehaviour {
 		chJoint.axis = Vector3.up;
 		chJoint.swingAxis = Vector3.right;
 		
-		SoftJointLimit sD1 = new SoftJointLimit();
-		sD1.limit = -70.0F + angle;
+		SoftJointLimit lowLimit = new SoftJointLimit();
+		lowLimit.limit = -70.0F + angle;
 		
-		SoftJointLimit sD2 = new SoftJointLimit();
-		sD2.limit = 70.0F + angle;
+		SoftJointLimit highLimit = new SoftJointLimit();
+		highLimit.limit = 70.0F + angle;
 		
 		
-		chJoint.lowTwistLimit = sD1;
-		chJoint.highTwistLimit = sD2;
+		chJoint.lowTwistLimit = lowLimit;
+		chJoint.highTwistLimit = highLimit;
 		chJoint.connectedBody = utanfuto.rigidbody;
 	}
 	
