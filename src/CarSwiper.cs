@@ -85,8 +85,8 @@ public class CarSwiper : MonoBehaviour
 
 	void TouchUpdate(float currentXPos)
 	{
-		// Shift is measured from the last frame's x, kept apart from startPos, so rotation follows
-		// per-frame movement and TouchEnded still measures from where the touch began.
+		// Shift is measured from the last frame's x, so rotation follows per-frame movement;
+		// startPos keeps where the touch began, for TouchEnded.
 		var shift = currentXPos - lastXPos;
 
 		if (couldBeSwipe)
